@@ -1,0 +1,12 @@
+using GoogleMobileAds.Common;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Custom template is the only native ad type listed here.
+    /// </summary>
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}
