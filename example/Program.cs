@@ -31,6 +31,10 @@ public static class Program
             }
             System.Console.WriteLine(Screen());
         }
+        if (EngineHost.QuitCalled)
+        {
+            System.Console.WriteLine("The game quit.");
+        }
     }
 
     public static void Command(string line)
@@ -43,7 +47,7 @@ public static class Program
         string arg = words.Length > 1 ? words[1] : null;
         if (words[0] == "wait")
         {
-            for (int i = (int)System.Math.Round(float.Parse(arg) / Scenes.FrameSeconds); i > 0; i--)
+            for (int i = (int)System.Math.Round(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture) / Scenes.FrameSeconds); i > 0; i--)
             {
                 EngineHost.Frame(Scenes.FrameSeconds);
             }
@@ -95,7 +99,7 @@ public static class Program
     static string Screen()
     {
         MonoBehaviour script = Script();
-        StringBuilder screen = new StringBuilder("== scene " + Application.loadedLevel + " (" + script.GetType().Name + ")\n");
+        StringBuilder screen = new StringBuilder("== scene " + Application.loadedLevel + " (" + script.GetType().Name + "), currentLevel " + MainManu.currentLevel + ", Rewardx2 " + GameManager.Rewardx2 + "\n");
         List<string> shown = new List<string>();
         foreach (FieldInfo field in script.GetType().GetFields())
         {
