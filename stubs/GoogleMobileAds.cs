@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plugin's types (GoogleMobileAds.Api), which no registry
 // serves: bare, since nothing calls a member of them; the interfaces in src/GoogleMobileAds/Common
-// only name them. UnityEngine.Rendering is here for the same reason (WaterQuality imports it).
+// only name them.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -22,13 +22,6 @@ namespace GoogleMobileAds.Api
     }
 
     public class CustomNativeEventArgs : EventArgs
-    {
-    }
-}
-
-namespace UnityEngine.Rendering
-{
-    static class Unused
     {
     }
 }

@@ -543,3 +543,11 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine.Rendering
+{
+    // WaterQuality imports this namespace and calls nothing in it.
+    static class Unused
+    {
+    }
+}
