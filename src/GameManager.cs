@@ -206,7 +206,6 @@ public class GameManager : MonoBehaviour
         {
             if (TimeLeft > 1)
             {
-                TimeLeft -= Time.deltaTime;
                 Minutes = Mathf.Floor(TimeLeft / 60);
                 Seconds = Mathf.Floor(TimeLeft % 60);
                 Timer.text = Minutes.ToString("00") + ":" + Seconds.ToString("00");
@@ -572,8 +571,8 @@ public class GameManager : MonoBehaviour
         
     }
     /// <summary>
-    /// A time scale of 0 halts deltaTime-driven play and scaled Invoke timers until Resume sets it
-    /// back to 1.
+    /// A time scale of 0 halts deltaTime-driven play and scaled Invoke timers until Resume, restart
+    /// or home sets it back to 1.
     /// </summary>
     public void Puse()
     {
@@ -606,6 +605,7 @@ public class GameManager : MonoBehaviour
     }
     public void ReStartButten()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
         AdsManager.Instance.HideBanner();
         AdsManager.Instance.ShowInterstitial();
@@ -615,6 +615,7 @@ public class GameManager : MonoBehaviour
         FailPanal.SetActive(false);
         PusePanal.SetActive(false);
         CompletPanal.SetActive(false);
+        Time.timeScale = 1;
         // Scene index 1 is loaded as home.
         Application.LoadLevel(1);
         AdsManager.Instance.ShowBannerAtTop();

@@ -86,6 +86,8 @@ public class MainManu : MonoBehaviour
         {
             NextBtn.SetActive(true);
             Lock.SetActive(false);
+            GunPrice.gameObject.SetActive(false);
+            BuyBtn.SetActive(false);
         }
         else if (SelectedGun == 1)
         {

@@ -61,11 +61,12 @@ public class NaveMoveTarget : MonoBehaviour
     private void Update()
     {
         // An object named "Save" calls Fail two seconds after its health runs out. CallOnce keeps
-        // this to a single scheduled call.
+        // this to a single scheduled call; outside a child instance it stays set for the death
+        // block below, which clears it.
         if (health <= 0 && CallOnce && gameObject.name == "Save")
         {
             Invoke("Fail", 2);
-            CallOnce = false;
+            CallOnce = !IsChild;
         }
         if (IsLion)
         {

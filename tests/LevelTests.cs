@@ -25,7 +25,9 @@ public class LevelTests
         Assert.InRange(game.TimeLeft, 0.9f, 1);
         Assert.False(game.FailPanal.activeSelf);
 
-        Play.Level(8, "wait 58");
+        Play.Level(8, "wait 5");
+        Assert.Equal("01:54", Play.Game.Timer.text);
+        Play.Then("wait 113");
         Assert.False(Play.Game.FailPanal.activeSelf);
         Play.Then("wait 5");
         Assert.True(Play.Game.FailPanal.activeSelf);
@@ -74,7 +76,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void PauseStopsTimeUntilResume()
+    public void PauseStopsTimeUntilResumeRestartOrHome()
     {
         Play.Level(0, "Puse");
         GameManager game = Play.Game;
@@ -85,6 +87,11 @@ public class LevelTests
         Play.Then("Resume", "wait 2");
         Assert.False(game.PusePanal.activeSelf);
         Assert.Equal(timeLeft - 2, game.TimeLeft, 2);
+
+        Play.Then("Puse", "ReStartButten", "wait 0.1", "wait 2");
+        Assert.InRange(Play.Game.TimeLeft, 117, 118);
+        Play.Then("Puse", "HomeButten", "wait 0.1");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
