@@ -25,10 +25,10 @@ public class NaveMoveTarget : MonoBehaviour
     public bool IsAttack;
     public bool EffictAttack;
     bool CallOnce;
-    bool IsDead;
+    bool RunAnim;
     bool Idle;
     bool AttackAnim;
-    bool ISDead;
+    bool KillOnce;
     public int AnimalNo;
     public GameObject Blood;
 
@@ -36,10 +36,10 @@ public class NaveMoveTarget : MonoBehaviour
     {
         TargetNo = 0;
         CallOnce = true;
-        IsDead = true;
+        RunAnim = true;
         Idle = true;
         AttackAnim = true;
-        ISDead = true;
+        KillOnce = true;
 
         if (!IsChild)
         {
@@ -71,19 +71,19 @@ public class NaveMoveTarget : MonoBehaviour
         if (IsLion)
         {
             float dist = Vector3.Distance(transform.position, TargetPoint[0].transform.position);
-            // Within 2 units of TargetPoint[0], both agents stop. ISDead makes the death animation
-            // and Fail run only once.
+            // Within 2 units of TargetPoint[0], both agents stop. KillOnce makes the death
+            // animation and Fail run only once.
             if (dist <= 2)
             {
                 TargetPoint[0].GetComponent<NaveMoveTarget>().Agent.Stop();
                 GetComponent<NaveMoveTarget>().Agent.Stop();
-                if (ISDead)
+                if (KillOnce)
                 {
-                    TargetPoint[0].GetComponent<NaveMoveTarget>().IsDead = false;
+                    TargetPoint[0].GetComponent<NaveMoveTarget>().RunAnim = false;
                     TargetPoint[0].GetComponent<NaveMoveTarget>().Idle = false;
                     TargetPoint[0].GetComponent<NaveMoveTarget>().animCntrlr.Play("death");
                     Invoke("Fail", 4);
-                    ISDead = false;
+                    KillOnce = false;
                 }
             }
         }
@@ -117,7 +117,7 @@ public class NaveMoveTarget : MonoBehaviour
                 float dist = Vector3.Distance(transform.position, Target.transform.position);
                 // Beyond 4 units the animal runs; under 4 it attacks. The health bar drains 4 per
                 // second, about 0.067 per frame at 60 fps.
-                if (IsDead && dist > 4)
+                if (RunAnim && dist > 4)
                 {
                     AttackAnim = false;
                     animCntrlr.Play("Run");
@@ -131,7 +131,7 @@ public class NaveMoveTarget : MonoBehaviour
                     }
                     // This flag is never set back to true, so after first contact the Run clip is
                     // not replayed here.
-                    IsDead = false;
+                    RunAnim = false;
                     if (AttackAnim)
                     {
                         animCntrlr.Play("Attack");
@@ -144,7 +144,7 @@ public class NaveMoveTarget : MonoBehaviour
             if (health <= 0 && CallOnce)
             {
                 Idle = false;
-                IsDead = false;
+                RunAnim = false;
                 Attack = false;
                 AttackAnim = false;
                 animCntrlr.Play("death");
