@@ -648,8 +648,8 @@ public class GameManager : MonoBehaviour
         if (MainManu.currentLevel == 6)
         {
             
-            GameObject A = Instantiate(Animals[Random.Range(0, Animals.Length)], DinoPosition[Random.Range(0, DinoPosition.Length)].transform.position, Quaternion.identity) as GameObject;
-            A.GetComponent<NaveMoveTarget>().Target = civilinTarget;
+            GameObject animal = Instantiate(Animals[Random.Range(0, Animals.Length)], DinoPosition[Random.Range(0, DinoPosition.Length)].transform.position, Quaternion.identity) as GameObject;
+            animal.GetComponent<NaveMoveTarget>().Target = civilinTarget;
 
 
         }
