@@ -171,8 +171,8 @@ public class GameManager : MonoBehaviour
             genrate = false;
         }
 
-        // The countdown stops at 1 second rather than 0, so the display never shows 00:00. For
-        // example, 125.4 left gives Minutes 2 and Seconds 5, shown as "02:05".
+        // The countdown stops once it reaches 1 second; its last step lands just under it and
+        // shows 00:00. For example, 125.4 left gives Minutes 2 and Seconds 5, shown as "02:05".
         if (TimeLeft > 1)
         {
             TimeLeft -= Time.deltaTime;
